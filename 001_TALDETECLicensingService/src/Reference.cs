@@ -135,7 +135,6 @@ namespace TALDETEC.LicensingService {
 }
 
 
-[System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
 [System.ServiceModel.ServiceContractAttribute(ConfigurationName="LicensingService.ILicensingService")]
 public interface ILicensingService {
