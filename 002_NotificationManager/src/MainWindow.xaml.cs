@@ -546,6 +546,7 @@ namespace NotificationManager
                     }
                     NotificationsListBox.ItemTemplate = this.FindResource("ListBoxType1") as DataTemplate;
                     NotificationsListBox.ItemsSource = Notifications;
+                    NotificationsListBox.Items.Filter = item => Visible(((NotificationService.Notification)item).Id);
                     CloseButton.IsEnabled = true;
                 }
             }
