@@ -9,13 +9,11 @@ namespace NotificationManager
     /// </summary>
     public partial class App : Application
     {
-        public const string SilentSwitch = "/silent";
-
         public static bool SilentMode;
 
         private void Application_Startup(object sender, StartupEventArgs e)
         {
-            SilentMode = e.Args.Any(arg => String.Equals(arg, SilentSwitch, StringComparison.OrdinalIgnoreCase));
+            SilentMode = e.Args.Any(arg => String.Equals(arg, "/silent", StringComparison.OrdinalIgnoreCase));
             // The MainWindow constructor closes the window before InitializeComponent when policy,
             // the silent throttle, an empty silent result or an error ends the run. Show would
             // throw on that closed window, and no window would ever end the application.
