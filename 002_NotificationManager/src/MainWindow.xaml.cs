@@ -156,8 +156,8 @@ namespace NotificationManager
                 {
                     // A new document gets an XML declaration and an empty Notifications root,
                     // which later XPath queries rely on.
-                    XmlNode xmlRootNode = xmlDoc.CreateProcessingInstruction("xml", "version=\"1.0\" encoding=\"utf-8\"");
-                    xmlDoc.AppendChild(xmlRootNode);
+                    XmlNode xmlDeclarationNode = xmlDoc.CreateProcessingInstruction("xml", "version=\"1.0\" encoding=\"utf-8\"");
+                    xmlDoc.AppendChild(xmlDeclarationNode);
                     XmlElement xmlNotificationsRootNode = xmlDoc.CreateElement(XMLNotificationsNode);
                     xmlDoc.AppendChild(xmlNotificationsRootNode);
                 }
@@ -336,8 +336,8 @@ namespace NotificationManager
             for (int i = 0; i < childrenCount; i++)
             {
                 DependencyObject child = VisualTreeHelper.GetChild(parent, i);
-                T childType = child as T;
-                if (childType == null)
+                T typedChild = child as T;
+                if (typedChild == null)
                 {
                     foundChild = FindChild<T>(child, childName);
                     if (foundChild != null)
