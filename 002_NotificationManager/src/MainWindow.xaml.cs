@@ -421,8 +421,7 @@ namespace NotificationManager
             {
                 XmlNode xmlNotificationsNode = xmlDoc.SelectSingleNode("//Notifications");
                 Type installerType = Type.GetTypeFromProgID("WindowsInstaller.Installer");
-                Object installerInstance = Activator.CreateInstance(installerType);
-                WindowsInstaller.Installer installer = installerInstance as WindowsInstaller.Installer;
+                WindowsInstaller.Installer installer = Activator.CreateInstance(installerType) as WindowsInstaller.Installer;
                 Guid productCode;
                 // ProductCode, Version and IncludeTest on the root override the Windows Installer
                 // lookups when present.
